@@ -110,7 +110,7 @@ namespace _Game
             {
                 Buttons button = Buttons.RightShoulder; Keys keyboard = Keys.M;
                 Vector2 pos = new Vector2(Resolution.Width-300, Resolution.SafeAreaYOffset+30);
-                Entity e = EntityFactory.CreateUIButton("Map", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + "Map", button, keyboard, ShowMap, false, ColorText, FontType.large, Temp.Vector2(0, -3));
+                Entity e = EntityFactory.CreateUIButton("Map", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + "Map", button, keyboard, ShowMap, false, ColorText, FontType.Large, Temp.Vector2(0, -3));
                 e.UiState = UiState.mouseOver;
                 e.FadeIn(textFadeTime);
                 entityManagerMap.Add(e);
@@ -132,7 +132,7 @@ namespace _Game
             {
                 Buttons button = Buttons.LeftShoulder; Keys keyboard = Keys.I;
                 Vector2 pos = new Vector2(Resolution.SafeAreaXOffset, Resolution.SafeAreaYOffset + 30);
-                Entity e = EntityFactory.CreateUIButton("Inventory", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + "Inventory", button, keyboard, ShowInventory, false, ColorText, FontType.large, Temp.Vector2(0, -3));
+                Entity e = EntityFactory.CreateUIButton("Inventory", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + "Inventory", button, keyboard, ShowInventory, false, ColorText, FontType.Large, Temp.Vector2(0, -3));
                 e.UiState = UiState.mouseOver;
                 e.FadeIn(textFadeTime);
                 entityManagerInventory.Add(e);
@@ -147,7 +147,7 @@ namespace _Game
             {
                 Vector2 pos = new Vector2(Resolution.WidthHalf, Resolution.SafeAreaYOffset + 30);
                 Buttons button = Buttons.Back;
-                Entity e = EntityFactory.CreateUIButton("Save", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       Save", ColorText, FontType.large, Temp.Vector2(0, -3));
+                Entity e = EntityFactory.CreateUIButton("Save", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       Save", ColorText, FontType.Large, Temp.Vector2(0, -3));
                 e.UiState = UiState.mouseOver;
                 e.FadeIn(textFadeTime);
                 entityManagerSavegameText.Add(e);
@@ -358,7 +358,7 @@ namespace _Game
             text = StringHelper.Wrap(text, wrapLimit);
             Vector2 pos = new Vector2(Resolution.WidthHalf, 300);
             Entity e2 = EntityFactory.CreateText("text", FontType.veryLarge, pos, text, ColorText);
-            e2.SetJustification(StringJustified.middle);
+            e2.SetJustification(StringJustified.Centre);
             e2.FadeIn(textFadeTime);
             entityManagerText.Add(e2);
         }
@@ -417,7 +417,7 @@ namespace _Game
                     pos.Y = ypos - 50;
                     break;
             }
-            Entity e = EntityFactory.CreateUIButton("Choice", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + text, button, keyboard, eventHandler, true, ColorText, FontType.large, Temp.Vector2(0, -3));
+            Entity e = EntityFactory.CreateUIButton("Choice", spriteSheetDefault, UIHelper.ButtonToTextureName(button), pos, "       " + text, button, keyboard, eventHandler, true, ColorText, FontType.Large, Temp.Vector2(0, -3));
             e.UiState = UiState.mouseOver;
             e.FadeIn(textFadeTime);
             entityManagerChoices.Add(e);

@@ -75,7 +75,7 @@ namespace _Game
 		{
 			// At most one of Purchase, disabled Purchase or Continue game is offered, checked in
 			// that order; a saved game is never offered while purchase applies.
-			menu = new UIMenu(true, StringJustified.CENTRE, Temp.Vector2(Resolution.WidthHalf + widthOffset - 20, Resolution.SafeAreaYOffset + 250));
+			menu = new UIMenu(true, StringJustified.Centre, Temp.Vector2(Resolution.WidthHalf + widthOffset - 20, Resolution.SafeAreaYOffset + 250));
 			Texture2D textureMenuBar = GameBase.ptr.TextureManager.Get("textures/ui/menu_bar");
 			menu.Add("New game", new EventHandler(newPlayMenuEntrySelected), textureMenuBar, font, backgroundFadeTime);
 			if (Purchase.CanPlayerBuyGame(GameBase.ptr.InputState.ActivePlayerIndex()))
@@ -277,7 +277,7 @@ namespace _Game
 			// screen keeps going.
 			if (GameBase.ptr.AudioManager.CurrentMusic == string.Empty)
 			{
-				GameBase.ptr.AudioManager.PlayMusic("awkward meeting");
+				GameBase.ptr.AudioManager.PlayMusic("Awkward Meeting");
 			}			
 		}
 		

@@ -10,7 +10,7 @@ using _Core;
 #endif
 
 #if MONOGAME
-using Texture = Microsoft.Xna.Framework.Graphics.Texture2DExt;
+using Texture = Microsoft.Xna.Framework.Graphics.Texture2D;
 #else
 using Texture = Microsoft.Xna.Framework.Graphics.Texture2DExt;
 #endif
