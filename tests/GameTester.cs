@@ -1,5 +1,6 @@
 using System;
-using System.Collections;
+using System.Collections.Concurrent;
+using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,28 +16,39 @@ using _Game;
 namespace Game.Tests
 {
     /// <summary>
-    /// Runs the real game in its window, with a test's script stepped inside the game loop: the
-    /// script yields how many frames to wait. Keys reach the game as SDL key events, as a
-    /// player's do; saves go to a fresh data folder.
+    /// Runs the real game in its window, started as Program starts it, on a thread of its own
+    /// for the whole test run (MonoGame can't start a second game in one process). Each test's
+    /// script is stepped inside the game loop, once a drawn frame, from the game's opening screens again, and yields
+    /// how many frames to wait. Keys reach the game as SDL key events, as a player's do; each
+    /// script's saves go to a fresh data folder.
     /// </summary>
-    public sealed class GameTester : GameComponent
+    public sealed class GameTester : DrawableGameComponent
     {
         const int SDL_KEYDOWN = 0x300, SDL_KEYUP = 0x301;
 
         [DllImport("libSDL2-2.0.so.0")]
         static extern int SDL_PushEvent(byte[] sdlEvent);
 
-        readonly IEnumerator<int> script;
-        readonly int maxFrames;
+        sealed class Job
+        {
+            public Func<GameTester, IEnumerable<int>> Script;
+            public int MaxFrames;
+            public Exception Failure;
+            public readonly ManualResetEventSlim Done = new ManualResetEventSlim();
+        }
+
+        static GameTester running;
+        static Thread gameThread;
+        static readonly ConcurrentQueue<Job> jobs = new ConcurrentQueue<Job>();
+
         readonly List<Keys> releaseNextFrame = new List<Keys>();
-        Exception failure;
+        Job job;
+        IEnumerator<int> script;
         int frames;
         int wait;
 
-        GameTester(Hs2Game game, Func<GameTester, IEnumerable<int>> script, int maxFrames) : base(game)
+        GameTester(Hs2Game game) : base(game)
         {
-            this.script = script(this).GetEnumerator();
-            this.maxFrames = maxFrames;
         }
 
         public new Hs2Game Game
@@ -44,39 +56,84 @@ namespace Game.Tests
             get { return (Hs2Game)base.Game; }
         }
 
-        /// <summary>Each game starts on a fresh data folder, in trial mode.</summary>
-        public static void UseFreshDataFolder()
+        /// <summary>The game exits when its menu's Exit is chosen: the game thread ends.</summary>
+        public static bool ExitFromTheMenuEndsTheGame()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
-            Directory.CreateDirectory(folder);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+            jobs.Enqueue(new Job { Script = ChooseExit, MaxFrames = 4000 });
+            return gameThread.Join(TimeSpan.FromSeconds(60));
+        }
+
+        static IEnumerable<int> ChooseExit(GameTester t)
+        {
+            foreach (int f in Play.ToMenu(t)) yield return f;
+            foreach (int f in Play.Choose(t, "Exit")) yield return f;
         }
 
         public static void Run(Func<GameTester, IEnumerable<int>> script, int maxFrames = 4000)
         {
-            UseFreshDataFolder();
-            using (var game = new Hs2Game())
+            if (gameThread == null)
             {
-                var tester = new GameTester(game, script, maxFrames);
-                game.Components.Add(tester);
-                game.Run();
-                if (tester.failure != null)
+                gameThread = new Thread(() =>
                 {
-                    throw new Exception("The script failed in the game loop", tester.failure);
-                }
+                    using (var game = new Hs2Game())
+                    {
+                        running = new GameTester(game);
+                        game.Components.Add(running);
+                        game.Run();
+                    }
+                });
+                gameThread.IsBackground = true;
+                gameThread.Start();
+            }
+            var job = new Job { Script = script, MaxFrames = maxFrames };
+            jobs.Enqueue(job);
+            if (!job.Done.Wait(TimeSpan.FromMinutes(3)))
+            {
+                throw new TimeoutException("The game did not run the script");
+            }
+            if (job.Failure != null && !(job.Failure is OperationCanceledException))
+            {
+                throw new Exception("The script failed in the game loop", job.Failure);
             }
         }
 
-        public override void Update(GameTime gameTime)
+        /// <summary>Back to the game's opening screens, as Hs2Game.LoadContent adds them, on a fresh data folder.</summary>
+        static void Restart()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+            foreach (GameScreen screen in Screens().ToArray())
+            {
+                GameBase.ptr.RemoveScreen(screen);
+            }
+            GameBase.ptr.InputState.SetActivePlayerIndex(PlayerIndex.One);
+            GameBase.ptr.AddScreen(new Hs2MainMenuScreen());
+            GameBase.ptr.AddScreen(new CompanyLogoScreen());
+        }
+
+        /// <summary>Steps once a drawn frame: a slow frame may hold several updates but polls input once.</summary>
+        public override void Draw(GameTime gameTime)
         {
             foreach (Keys key in releaseNextFrame)
             {
                 PushKey(SDL_KEYUP, key);
             }
             releaseNextFrame.Clear();
-            if (++frames > maxFrames)
+            if (job == null)
             {
-                Stop(new TimeoutException("The script ran out of frames"));
+                if (!jobs.TryDequeue(out job))
+                {
+                    return;
+                }
+                Restart();
+                script = job.Script(this).GetEnumerator();
+                frames = 0;
+                wait = 0;
+            }
+            if (++frames > job.MaxFrames)
+            {
+                Finish(new TimeoutException("The script ran out of frames"));
                 return;
             }
             if (wait-- > 0)
@@ -85,23 +142,24 @@ namespace Game.Tests
             }
             try
             {
-                if (!script.MoveNext())
+                if (script.MoveNext())
                 {
-                    Game.Exit();
+                    wait = script.Current;
                     return;
                 }
-                wait = script.Current;
+                Finish(null);
             }
             catch (Exception e)
             {
-                Stop(e);
+                Finish(e);
             }
         }
 
-        void Stop(Exception e)
+        void Finish(Exception failure)
         {
-            failure = e;
-            Game.Exit();
+            job.Failure = failure;
+            job.Done.Set();
+            job = null;
         }
 
         static int KeyCode(Keys key)
@@ -154,7 +212,14 @@ namespace Game.Tests
 
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
         }
 
         /// <summary>The entities a screen shows: its entity managers' and its menu's entries.</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Threading;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using _Core;
@@ -7,46 +6,40 @@ using _Game;
 
 namespace Game.Tests
 {
+    /// <summary>Ends the shared game once every test has run, by the menu's Exit.</summary>
+    public sealed class GameExit : System.IDisposable
+    {
+        public void Dispose()
+        {
+            Assert.True(GameTester.ExitFromTheMenuEndsTheGame(), "choosing Exit did not end the game");
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameExit>
+    {
+    }
+
+    [Collection("Game")]
     public class StartTests
     {
         [Fact]
-        public void ProgramShowsTheLogoThenTheStartPromptAndExitFromTheMenuEndsIt()
+        public void TheLogoLeavesAfterThreeSecondsForTheStartPromptThenTheMenu()
         {
-            GameTester.UseFreshDataFolder();
-            GameBase.ptr = null;
-            var seen = new List<string>();
-            var player = new Thread(() =>
+            GameTester.Run(t => Script(t));
+            IEnumerable<int> Script(GameTester t)
             {
-                string Wait(System.Func<bool> condition, string name)
-                {
-                    for (int i = 0; i < 400 && !condition(); i++)
-                    {
-                        Thread.Sleep(25);
-                    }
-                    return condition() ? name : "no " + name;
-                }
-                void Tap(Keys key)
-                {
-                    GameTester.PushKey(0x300, key);
-                    Thread.Sleep(200);
-                    GameTester.PushKey(0x301, key);
-                    Thread.Sleep(200);
-                }
-                seen.Add(Wait(() => GameBase.ptr != null && GameTester.Top() is CompanyLogoScreen, "logo"));
-                // The logo leaves by itself after 3 s.
-                seen.Add(Wait(() => GameTester.Top() is Hs2MainMenuScreen, "start prompt"));
-                var menuScreen = GameTester.Top();
-                Tap(Keys.Enter);
-                seen.Add(Wait(() => GameTester.Field<UIMenu>(menuScreen, "menu") != null, "menu"));
-                Tap(Keys.Down);
-                Tap(Keys.Down);
-                Tap(Keys.Down);
-                Tap(Keys.Enter);
-            });
-            player.Start();
-            typeof(Hs2Game).Assembly.EntryPoint.Invoke(null, null);
-            player.Join();
-            Assert.Equal(new[] { "logo", "start prompt", "menu" }, seen);
+                yield return GameTester.Ms(2500);
+                Assert.IsType<CompanyLogoScreen>(GameTester.Top());
+                yield return GameTester.Ms(1000);
+                var menu = GameTester.Top();
+                Assert.IsType<Hs2MainMenuScreen>(menu);
+                Assert.True(Play.Shows(menu, "Start"));
+                Assert.Null(GameTester.Field<UIMenu>(menu, "menu"));
+                yield return t.Tap(Keys.Enter);
+                Assert.False(Play.Shows(menu, "Start"));
+                Assert.Equal(new[] { "New game", "Purchase", "Credits", "Exit" }, Play.MenuTexts(menu));
+            }
         }
     }
 }
