@@ -14,6 +14,20 @@ namespace Game.Tests
     [Collection("Game")]
     public class JobTests
     {
+        /// <summary>Runs the script with the GamerServices stand-in set to paid, the test's own call.</summary>
+        static void RunPaid(Func<GameTester, IEnumerable<int>> script)
+        {
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                GameTester.Run(script);
+            }
+            finally
+            {
+                Guide.SimulateTrialMode = true;
+            }
+        }
+
         [Fact]
         public void MainMenuInTrialOffersPurchaseButNoContinue()
         {
@@ -110,15 +124,7 @@ namespace Game.Tests
         [Fact]
         public void PaidGameGoesToFranceAndThePausePopupOffersSave()
         {
-            Guide.SimulateTrialMode = false;
-            try
-            {
-                GameTester.Run(t => Script(t));
-            }
-            finally
-            {
-                Guide.SimulateTrialMode = true;
-            }
+            RunPaid(t => Script(t));
             IEnumerable<int> Script(GameTester t)
             {
                 foreach (int f in Play.ToStory(t)) yield return f;
@@ -188,15 +194,7 @@ namespace Game.Tests
         [Fact]
         public void SaveAtASavePointThenContinueResumesThatAct()
         {
-            Guide.SimulateTrialMode = false;
-            try
-            {
-                GameTester.Run(t => Script(t));
-            }
-            finally
-            {
-                Guide.SimulateTrialMode = true;
-            }
+            RunPaid(t => Script(t));
             IEnumerable<int> Script(GameTester t)
             {
                 foreach (int f in Play.ToStory(t)) yield return f;
