@@ -145,7 +145,7 @@ namespace _Core
         }
 
         /// <summary>How opaque the state draws it.</summary>
-        protected float StateAlpha()
+        public float StateAlpha()
         {
             switch (UiState)
             {

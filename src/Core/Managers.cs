@@ -4,20 +4,12 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace _Core
 {
-    /// <summary>Textures by content path, loaded through GameBase's Content.</summary>
+    /// <summary>Textures by content path, loaded through GameBase's Content, which keeps each one once loaded.</summary>
     public class TextureManager
     {
-        readonly Dictionary<string, Texture2D> textures = new Dictionary<string, Texture2D>();
-
         public Texture2D Add(string path)
         {
-            Texture2D texture;
-            if (!textures.TryGetValue(path, out texture))
-            {
-                texture = GameBase.ptr.Content.Load<Texture2D>(path);
-                textures[path] = texture;
-            }
-            return texture;
+            return GameBase.ptr.Content.Load<Texture2D>(path);
         }
 
         /// <summary>The size is the one the caller registers the texture at.</summary>
@@ -38,20 +30,12 @@ namespace _Core
         }
     }
 
-    /// <summary>Sprite fonts by content path.</summary>
+    /// <summary>Sprite fonts by content path, loaded through GameBase's Content.</summary>
     public class FontManager
     {
-        readonly Dictionary<string, SpriteFont> fonts = new Dictionary<string, SpriteFont>();
-
         public SpriteFont Add(string path)
         {
-            SpriteFont font;
-            if (!fonts.TryGetValue(path, out font))
-            {
-                font = GameBase.ptr.Content.Load<SpriteFont>(path);
-                fonts[path] = font;
-            }
-            return font;
+            return GameBase.ptr.Content.Load<SpriteFont>(path);
         }
 
         public SpriteFont Get(FontType fontType)

@@ -19,9 +19,14 @@ namespace _Core
     {
         const int slot = 0;
 
+        static string DataFolder()
+        {
+            return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify);
+        }
+
         static string Folder(string container)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), container);
+            return Path.Combine(DataFolder(), container);
         }
 
         static string FilePath(string container)
@@ -32,7 +37,7 @@ namespace _Core
         /// <summary>True when the user has a data folder to save in.</summary>
         public bool CanSave()
         {
-            return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify) != string.Empty;
+            return DataFolder() != string.Empty;
         }
 
         public bool FileExists(string container)

@@ -107,7 +107,7 @@ namespace _Core
             {
                 Entity entry = entries[i];
                 bool isSelected = i == selected;
-                float alpha = entry.Alpha * (entry.UiState == UiState.DISABLED ? 0.4f : 1f);
+                float alpha = entry.Alpha * entry.StateAlpha();
                 Texture2D bar = entry.Texture;
                 Vector2 barOrigin = justification == StringJustified.Centre ? new Vector2(bar.Width / 2f, 0) : Vector2.Zero;
                 Color barColor = GameBase.ptr.GetUiColor(isSelected ? UiColor.HighlightSemiTransparent : UiColor.HighlightTransparent);
