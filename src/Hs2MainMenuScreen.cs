@@ -211,6 +211,7 @@ namespace _Game
 		Effect refractionEffect;
 		Texture2D waterfallTexture;
 		Texture2D backgroundTexture;
+		SpriteBatch refractionBatch;
 		
 		public override void LoadContent()
 		{
@@ -221,6 +222,13 @@ namespace _Game
 			waterfallTexture = GameBase.ptr.Content.Load<Texture2D>("textures/ui/waterfall");
 			// Load Quad
 			backgroundTexture = GameBase.ptr.TextureManager.Add(background, 1280, 720);
+			refractionBatch = new SpriteBatch(GameBase.ptr.GraphicsDevice);
+		}
+		
+		public override void UnloadContent()
+		{
+			base.UnloadContent();
+			refractionBatch.Dispose();
 		}
 		
 		
@@ -362,9 +370,9 @@ namespace _Game
 			// Set the distribution map texture.
 			GameBase.ptr.GraphicsDevice.Textures[1] = waterfallTexture;
 			
-			// A new SpriteBatch is made on every frame so that the refraction effect runs outside
-			// the shared batch.
-			SpriteBatch sb = new SpriteBatch(GameBase.ptr.GraphicsDevice);
+			// The screen's own SpriteBatch, made once in LoadContent, so that the refraction effect
+			// runs outside the shared batch.
+			SpriteBatch sb = refractionBatch;
 			sb.Begin(SpriteSortMode.Deferred, null, null, null, null, refractionEffect);
 			
 			// Cropping 32 pixels from each edge hides the texture borders where displaced sampling

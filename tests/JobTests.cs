@@ -38,6 +38,13 @@ namespace Game.Tests
                 var menu = GameTester.Top();
                 Assert.Equal(new[] { "New game", "Purchase", "Credits", "Exit" }, Play.MenuTexts(menu));
                 Assert.All(GameTester.MenuEntries(menu), e => Assert.NotEqual(UiState.DISABLED, e.UiState));
+                // Drawing the menu's refraction makes no new graphics resources frame after frame.
+                var resources = GameTester.Field<System.Collections.ICollection>(GameBase.ptr.GraphicsDevice, "_resources");
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                int before = resources.Count;
+                yield return 10;
+                Assert.Equal(before, resources.Count);
             }
         }
 
