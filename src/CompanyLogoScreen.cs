@@ -24,6 +24,7 @@ namespace _Game
 		private SpriteSheet spriteSheet;
 		
 		private int logoTime = 0;
+		private Texture2D white;
 		
 		public CompanyLogoScreen()
 		{
@@ -33,7 +34,7 @@ namespace _Game
 			
 			spriteSheet = (GameBase.ptr.Database.Get(SpriteSheetDB.key) as SpriteSheetDB).Get("default");
 			
-			Texture2D white = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.White);
+			white = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.White);
 			Entity background = EntityFactory.CreateSprite("background", white);
 			entityManager.Add(background);
 
@@ -53,6 +54,7 @@ namespace _Game
 		public override void UnloadContent()
 		{
 			base.UnloadContent();
+			white.Dispose();
 		}
 		
 		public override void Update(GameTime gameTime)

@@ -24,6 +24,7 @@ namespace _Game
         const string savegameLocationAct4EndTest = "savegameLocationAct4EndTest";
         public bool exitGame = false;
         SpriteSheet spriteSheetDefault;
+        Texture2D blackTexture;
         int timeUntilMusicChange;
         int musicTime;
         Color ColorText = Color.LightGray;
@@ -83,7 +84,7 @@ namespace _Game
             spriteSheetDefault = ((SpriteSheetDB)GameBase.ptr.Database.Get(SpriteSheetDB.key)).Get("default");
             // A full-screen black sprite under the backgrounds keeps the cross-fade between two
             // backgrounds from showing what lies behind.
-            Texture2D blackTexture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black);
+            blackTexture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black);
             entityManagerUnderlayBackground.Add(EntityFactory.CreateSprite("background", blackTexture));
             mapName = string.Empty;
 
@@ -163,6 +164,7 @@ namespace _Game
         public override void UnloadContent()
         {
             base.UnloadContent();
+            blackTexture.Dispose();
         }
 
         void UpdateMusic(GameTime gameTime)

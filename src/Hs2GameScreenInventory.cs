@@ -16,13 +16,14 @@ namespace _Game
     internal class Hs2GameScreenInventory : GameScreen
     {
         private EntityManager entityManager = new EntityManager();
+        private Texture2D overlayTexture;
 
         public Hs2GameScreenInventory(List<Action> actions)
         {
             // Full-screen black at 90% opacity dims the game behind the pop-up without hiding it.
-            var texture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.90f);
+            overlayTexture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.90f);
 
-            var overlay = EntityFactory.CreateSprite("background_overlay", texture);
+            var overlay = EntityFactory.CreateSprite("background_overlay", overlayTexture);
             overlay.FadeIn(250);
             entityManager.Add(overlay);
 
@@ -235,6 +236,12 @@ namespace _Game
         public override void LoadContent()
         {
             base.LoadContent();
+        }
+
+        public override void UnloadContent()
+        {
+            base.UnloadContent();
+            overlayTexture.Dispose();
         }
 
         /// <summary>

@@ -13,12 +13,13 @@ namespace _Game
     class Hs2MainMenuScreenMap : GameScreen
     {
         EntityManager entityManager = new EntityManager();
+        Texture2D overlayTexture;
         public Hs2MainMenuScreenMap(string name)
         {
             // The full-screen texture is black at 85% alpha, so the game behind stays faintly
             // visible.
-            Texture2D texture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.85f);
-            Entity e = EntityFactory.CreateSprite("background_overlay", texture);
+            overlayTexture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.85f);
+            Entity e = EntityFactory.CreateSprite("background_overlay", overlayTexture);
             e.FadeIn(250);
             entityManager.Add(e);
 
@@ -27,7 +28,7 @@ namespace _Game
 
             // The name is appended to "textures/maps/", so that texture must already be in the
             // TextureManager.
-            texture = GameBase.ptr.TextureManager.Get("textures/maps/"+name);
+            Texture2D texture = GameBase.ptr.TextureManager.Get("textures/maps/"+name);
             // The origin is set to the texture centre so that position places the map's middle. It
             // starts 50 px left of screen centre and glides to the exact centre over 500.
             Vector2 entityOrigin = new Vector2(texture.Width / 2, texture.Height / 2);
@@ -58,6 +59,11 @@ namespace _Game
         public override void LoadContent()
         {
             base.LoadContent();
+        }
+        public override void UnloadContent()
+        {
+            base.UnloadContent();
+            overlayTexture.Dispose();
         }
         void BackToGame(object sender, EventArgs e)
         {

@@ -18,13 +18,14 @@ namespace _Game
         FontType font = FontType.Large;
 
         EntityManager entityManager = new EntityManager();
+        Texture2D overlayTexture;
 
 
         public Hs2MainMenuScreenOptions(Hs2GameScreen _game, string name)
         {
             game = _game;
-            Texture2D texture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.8f);
-            Entity e = EntityFactory.CreateSprite("background_overlay", texture);
+            overlayTexture = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black * 0.8f);
+            Entity e = EntityFactory.CreateSprite("background_overlay", overlayTexture);
             e.FadeIn(250);
             entityManager.Add(e);
             InitMenu();
@@ -54,6 +55,11 @@ namespace _Game
         public override void LoadContent()
         {
             base.LoadContent();
+        }
+        public override void UnloadContent()
+        {
+            base.UnloadContent();
+            overlayTexture.Dispose();
         }
 
         /// <summary>

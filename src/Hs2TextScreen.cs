@@ -24,6 +24,7 @@ namespace _Game
 		private int canClickThroughTime = 1000;
 		private int timeUntilClickThrough = 0;
 		private bool createdClickThroughIcon = false;
+		private Texture2D black;
 		
 		private SpriteSheet spriteSheet;
 		
@@ -41,7 +42,7 @@ namespace _Game
 			int fadeBackgroundTime
 			)
 		{
-			Texture2D black = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black);
+			black = TextureHelper.CreateTexture(GameBase.ptr.GraphicsDevice, Resolution.Width, Resolution.Height, Color.Black);
 			entityManagerUnderlayBackground.Add(EntityFactory.CreateSprite("background", black));
 			GameBase.ptr.Resolution.SetBackgroundColor(Color.Black);
 			
@@ -87,6 +88,7 @@ namespace _Game
 		public override void UnloadContent()
 		{
 			base.UnloadContent();
+			black.Dispose();
 		}
 
 
