@@ -188,7 +188,7 @@ namespace _Game
                     // accepted.
                     do
                     {
-                        index = GameBase.ptr.Rand.GetInt(13);
+                        index = GameBase.ptr.Rand.GetInt(12);
                     } while (index == previousMusicIndex);
                     previousMusicIndex = index;
                     switch (index)
