@@ -326,7 +326,7 @@ namespace _Game
 
             // This exit is reached by every branch except the hand-over and the first visit, which
             // both return early.
-            AddChoice("Go west to reception", Buttons.X, HotelLobby);
+            AddChoice("Go west to reception", Buttons.X, HotelReception);
 		}
 		
 		public void HotelJanitorRoomReveal1( Object sender, EventArgs args )
@@ -675,7 +675,6 @@ namespace _Game
             else
             {
     			AddText( "You are in a small family owned antique shop. There are many wonderful things here." );
-    			AddText( "AntiqueShop" );
             }
 			
 			// These three choices are added in both branches. Only the music box inquiry depends

@@ -308,7 +308,7 @@ namespace _Game
             AddText("You are in a maze of twisty little passages, all alike.");
 
             AddChoice("Go north", Buttons.Y, new EventHandler(Maze8));
-            AddChoice("Go east", Buttons.A, new EventHandler(Maze16));
+            AddChoice("Go south", Buttons.A, new EventHandler(Maze16));
         }
         public void Maze13(object sender, EventArgs args)
         {
