@@ -40,8 +40,8 @@ namespace _Game
 		public void TileFail(Object sender, EventArgs args)
 		{
 			GameBase.ptr.RemoveScreen(this);
-			var ts = "Your foot triggers a mechanism as you step on the tile. From your side you hear a whoosing sound; a poisoned dart hits you. In moments you find yourself collapsing on the floor, losing your conciousness... forever. Your adventure ends here!";
-			GameBase.ptr.AddScreen(new Hs2TextScreen(ts, "textures/backgrounds/graveyard", ScrollingTextScreenFadeTime));
+			var text = "Your foot triggers a mechanism as you step on the tile. From your side you hear a whoosing sound; a poisoned dart hits you. In moments you find yourself collapsing on the floor, losing your conciousness... forever. Your adventure ends here!";
+			GameBase.ptr.AddScreen(new Hs2TextScreen(text, "textures/backgrounds/graveyard", ScrollingTextScreenFadeTime));
 		}
 
 		/// <summary>

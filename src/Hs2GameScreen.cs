@@ -359,10 +359,10 @@ namespace _Game
             // Text is wrapped at 55 characters and centred at a height of 300.
             text = StringHelper.Wrap(text, wrapLimit);
             Vector2 pos = new Vector2(Resolution.WidthHalf, 300);
-            Entity e2 = EntityFactory.CreateText("text", FontType.veryLarge, pos, text, ColorText);
-            e2.SetJustification(StringJustified.Centre);
-            e2.FadeIn(textFadeTime);
-            entityManagerText.Add(e2);
+            Entity textEntity = EntityFactory.CreateText("text", FontType.veryLarge, pos, text, ColorText);
+            textEntity.SetJustification(StringJustified.Centre);
+            textEntity.FadeIn(textFadeTime);
+            entityManagerText.Add(textEntity);
         }
 
         public void PlayASound(object sender, System.EventArgs args)

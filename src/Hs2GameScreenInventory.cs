@@ -36,15 +36,15 @@ namespace _Game
 
             // The cast gives null if the database entry is not a SpriteSheetDB, and the Get call
             // after it then throws.
-            var xyButtonSpriteSheet = (GameBase.ptr.Database.Get(SpriteSheetDB.key) as SpriteSheetDB).Get("default");
-            var xyButton = Buttons.LeftShoulder;
-            var keyToLocalise = Keys.I;
-            var menuPosition = new Vector2(Resolution.SafeAreaXOffset, Resolution.SafeAreaYOffset+30);
-            var backToGameText = EntityFactory.CreateUIButton("Inventory", xyButtonSpriteSheet, UIHelper.ButtonToTextureName(xyButton), menuPosition, "       Back", xyButton, keyToLocalise, BackToGame, true, Color.White, FontType.Narrator, Temp.Vector2(0, -3));
+            var spriteSheet = (GameBase.ptr.Database.Get(SpriteSheetDB.key) as SpriteSheetDB).Get("default");
+            var button = Buttons.LeftShoulder;
+            var keyboard = Keys.I;
+            var buttonPosition = new Vector2(Resolution.SafeAreaXOffset, Resolution.SafeAreaYOffset+30);
+            var backToGameButton = EntityFactory.CreateUIButton("Inventory", spriteSheet, UIHelper.ButtonToTextureName(button), buttonPosition, "       Back", button, keyboard, BackToGame, true, Color.White, FontType.Narrator, Temp.Vector2(0, -3));
             // Tooltip state marks this button as a hint for the back control.
-            backToGameText.UiState = UiState.Tooltip;
-            backToGameText.FadeIn(100);
-            entityManager.Add(backToGameText);
+            backToGameButton.UiState = UiState.Tooltip;
+            backToGameButton.FadeIn(100);
+            entityManager.Add(backToGameButton);
         }
 
         private string GetInventoryText(List<Action> actions)

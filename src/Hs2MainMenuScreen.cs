@@ -44,16 +44,16 @@ namespace _Game
 			// The Start icon and its label both go in entityManagerStart; a non-empty
 			// entityManagerStart is what HandleInput and OnEnter treat as "still waiting for
 			// Start".
-			Vector2 startPressAPos = Temp.Vector2(Resolution.WidthHalf + 100, Resolution.SafeAreaYOffset + 270);
+			Vector2 startPromptPosition = Temp.Vector2(Resolution.WidthHalf + 100, Resolution.SafeAreaYOffset + 270);
 			Entity entity = EntityFactory.CreateSprite(
 				"ui_start",
 				spriteSheet,
 				UIHelper.ButtonToTextureName(Buttons.Start),
-				startPressAPos
+				startPromptPosition
 				);
 			entity.FadeIn(250);
 			entityManagerStart.Add(entity);
-			entity = EntityFactory.CreateText("text", FontType.LargePixel, new Vector2(startPressAPos.X + 35, startPressAPos.Y - 4), "Start", Color.White);
+			entity = EntityFactory.CreateText("text", FontType.LargePixel, new Vector2(startPromptPosition.X + 35, startPromptPosition.Y - 4), "Start", Color.White);
 			entityManagerStart.Add(entity);
 		}
 		

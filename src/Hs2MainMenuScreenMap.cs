@@ -38,15 +38,14 @@ namespace _Game
             entityManager.Add(e);
 
             //.............. Back button
-            SpriteSheet ss = (GameBase.ptr.Database.Get(SpriteSheetDB.key) as SpriteSheetDB).Get("default");
+            SpriteSheet spriteSheet = (GameBase.ptr.Database.Get(SpriteSheetDB.key) as SpriteSheetDB).Get("default");
             const Buttons buttonRightShoulder = Buttons.RightShoulder;
-            // The keyboard shortcut for Back is M, despite the variable name.
-            const Keys keyEnter = Keys.M;
+            const Keys keyboard = Keys.M;
 
             position = new Vector2(Resolution.Width - 300, Resolution.SafeAreaYOffset + 30);
             // The leading spaces in the label leave room for the shoulder-button icon drawn on the
             // button.
-            e = EntityFactory.CreateUIButton("Map", ss, UIHelper.ButtonToTextureName(buttonRightShoulder), position, "       Back", buttonRightShoulder, keyEnter, BackToGame, true,
+            e = EntityFactory.CreateUIButton("Map", spriteSheet, UIHelper.ButtonToTextureName(buttonRightShoulder), position, "       Back", buttonRightShoulder, keyboard, BackToGame, true,
                 Color.White, FontType.Large, Temp.Vector2(0, -3));
             e.UiState = UiState.SemiTransparent;
             e.FadeIn(100);

@@ -75,8 +75,8 @@ namespace _Game
                 // The action list is shared by reference, not copied, before being written.
                 storage.actions = game.actions;
                 GameBase.ptr.Storage.Write(storage, GameBase.ptr.storageContainerName());
-                Entity ee = EntityFactory.CreateText("Credits", FontType.Large, Temp.Vector2(Resolution.WidthHalf, Resolution.SafeAreaYOffset + 50), "Game saved", Color.White, StringJustified.Centre);
-                entityManager.Add(ee);
+                Entity savedText = EntityFactory.CreateText("Credits", FontType.Large, Temp.Vector2(Resolution.WidthHalf, Resolution.SafeAreaYOffset + 50), "Game saved", Color.White, StringJustified.Centre);
+                entityManager.Add(savedText);
             }
         }
 
