@@ -180,7 +180,7 @@ namespace _Game
                     // Sets the silent gap before the next track is chosen, counted only while no
                     // music is playing; with GetInt(20) returning 3, the gap is 5000 + 1000 * 3 =
                     // 8000 ms.
-                    timeUntilMusicChange = 5000 + (backgroundFadeTime * GameBase.ptr.Rand.GetInt(20));
+                    timeUntilMusicChange = 5000 + (1000 * GameBase.ptr.Rand.GetInt(20));
                     string currentmusic = "";
                     int index = -1;
                     // Redraws until the index differs from the last one, so the same track never
@@ -333,8 +333,8 @@ namespace _Game
                     // ms, giving a cross-fade.
                     foreach (Entity e in entityManagerBackground)
                         e.FadeAndDie(backgroundFadeTime);
-                    // Backgrounds are requested at 1280 by 720.
-                    Entity newEntity = EntityFactory.CreateSprite("background", GameBase.ptr.TextureManager.Get(name, 1280, 720));
+                    // Backgrounds are requested at the screen's size.
+                    Entity newEntity = EntityFactory.CreateSprite("background", GameBase.ptr.TextureManager.Get(name, Resolution.Width, Resolution.Height));
                     newEntity.FadeIn(backgroundFadeTime);
                     entityManagerBackground.Add(newEntity);
                 }
@@ -399,14 +399,13 @@ namespace _Game
             {
                 case Buttons.A : 
                     keyboard = Keys.Down;
-                    // The 100 here is a pixel offset taken from ScrollingTextScreenFadeTime.
-                    pos.X = Resolution.WidthHalf - ScrollingTextScreenFadeTime;
+                    pos.X = Resolution.WidthHalf - 100;
                     pos.Y = ypos;
                     break;
                 case Buttons.Y:
                     keyboard = Keys.Up;
-                    pos.X = Resolution.WidthHalf - ScrollingTextScreenFadeTime;
-                    pos.Y = ypos - ScrollingTextScreenFadeTime;
+                    pos.X = Resolution.WidthHalf - 100;
+                    pos.Y = ypos - 100;
                     break;
                 case Buttons.X:
                     keyboard = Keys.Left;

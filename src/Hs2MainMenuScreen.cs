@@ -221,7 +221,7 @@ namespace _Game
 			// Load Distortion
 			waterfallTexture = GameBase.ptr.Content.Load<Texture2D>("textures/ui/waterfall");
 			// Load Quad
-			backgroundTexture = GameBase.ptr.TextureManager.Add(background, 1280, 720);
+			backgroundTexture = GameBase.ptr.TextureManager.Add(background, Resolution.Width, Resolution.Height);
 			refractionBatch = new SpriteBatch(GameBase.ptr.GraphicsDevice);
 		}
 		
