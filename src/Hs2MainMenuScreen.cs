@@ -372,15 +372,14 @@ namespace _Game
 			
 			// The screen's own SpriteBatch, made once in LoadContent, so that the refraction effect
 			// runs outside the shared batch.
-			SpriteBatch sb = refractionBatch;
-			sb.Begin(SpriteSortMode.Deferred, null, null, null, null, refractionEffect);
+			refractionBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, refractionEffect);
 			
 			// Cropping 32 pixels from each edge hides the texture borders where displaced sampling
 			// would reach past the image. For 1280 by 720 the source is 1216 by 656, stretched
 			// across the whole viewport.
 			Rectangle rect = new Rectangle(32, 32, backgroundTexture.Width - 64, backgroundTexture.Height - 64);
-			sb.Draw(backgroundTexture, GameBase.ptr.GraphicsDevice.Viewport.Bounds, rect, Color.White);
-			sb.End();
+			refractionBatch.Draw(backgroundTexture, GameBase.ptr.GraphicsDevice.Viewport.Bounds, rect, Color.White);
+			refractionBatch.End();
 		}
 		
 		public override void Draw(SpriteBatch spriteBatch)

@@ -113,7 +113,7 @@ namespace _Game
         public override bool HandleInput(InputState input)
         {
             // Base handling gets first chance; if it consumes the input, the menu sees nothing.
-            if (base.HandleInput(input) == true)
+            if (base.HandleInput(input))
             {
                 return true;
             }

@@ -6,9 +6,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using _Core;
 
-#if DEBUG
-#endif
-
 #if MONOGAME
 using Texture = Microsoft.Xna.Framework.Graphics.Texture2D;
 #else

@@ -1,9 +1,6 @@
 using Microsoft.Xna.Framework;
 using _Core;
 
-#if DEBUG
-#endif
-
 namespace _Game
 {
 	#region Entry Point
@@ -24,12 +21,10 @@ namespace _Game
 #endif
 #endif
 
-			Game g = null;
-			
 			switch (GameSettings.game)
 			{
 				case GameSettings.Game.HalloweenScream:
-					using (g = new Hs2Game())
+					using (Game g = new Hs2Game())
 						g.Run();
 					break;
 				default:
