@@ -61,18 +61,18 @@ namespace _Game
 			introText.MoveToTrivial(20, Temp.Vector2(textPos.X, Resolution.SafeAreaYOffset + 100));
 			entityManager.Add(introText);
 			
-			string musicName = string.Empty;
+			string soundName = string.Empty;
 			if (backgroundName == "textures/backgrounds/castle_outside_distant")
 			{
-				musicName = "piano_chord_c_major_2";
+				soundName = "piano_chord_c_major_2";
 			}
 			else
 			{
-				musicName = "piano_chord_c_major_2";
+				soundName = "piano_chord_c_major_2";
 			}
-			if (musicName != string.Empty)
+			if (soundName != string.Empty)
 			{
-				GameBase.ptr.AudioManager.PlaySound(musicName);
+				GameBase.ptr.AudioManager.PlaySound(soundName);
 			}
 		}
 
